@@ -9,8 +9,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 
-using DynamicsSandbox.CrmSharedCode;
-using Crm;
 
 namespace CRMAdminDashboard
 {
