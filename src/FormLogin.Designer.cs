@@ -42,6 +42,7 @@ namespace CRMAdminDashboard
             this.txtPassword = new System.Windows.Forms.TextBox();
             this.btnLogin = new System.Windows.Forms.Button();
             this.btnLogout = new System.Windows.Forms.Button();
+            this.btnCompareRoles = new System.Windows.Forms.Button();
             this.txtLog = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
@@ -163,6 +164,16 @@ namespace CRMAdminDashboard
             this.btnLogout.UseVisualStyleBackColor = true;
             this.btnLogout.Click += new System.EventHandler(this.btnLogout_Click);
             // 
+            // btnCompareRoles
+            // 
+            this.btnCompareRoles.Location = new System.Drawing.Point(384, 96);
+            this.btnCompareRoles.Name = "btnCompareRoles";
+            this.btnCompareRoles.Size = new System.Drawing.Size(186, 24);
+            this.btnCompareRoles.TabIndex = 14;
+            this.btnCompareRoles.Text = "Compare and Create Security &Roles...";
+            this.btnCompareRoles.UseVisualStyleBackColor = true;
+            this.btnCompareRoles.Click += new System.EventHandler(this.btnCompareRoles_Click);
+            // 
             // txtLog
             // 
             this.txtLog.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
@@ -198,6 +209,7 @@ namespace CRMAdminDashboard
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.btnLogin);
             this.Controls.Add(this.btnLogout);
+            this.Controls.Add(this.btnCompareRoles);
             this.Controls.Add(this.txtLog);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FormLogin";
@@ -225,6 +237,7 @@ namespace CRMAdminDashboard
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.Button btnLogin;
         private System.Windows.Forms.Button btnLogout;
+        private System.Windows.Forms.Button btnCompareRoles;
         private System.Windows.Forms.TextBox txtLog;
     }
 }

@@ -129,6 +129,11 @@ namespace CRMAdminDashboard
             ForceLogout();
         }
 
+        private void btnCompareRoles_Click(object sender, EventArgs e)
+        {
+            ShowToolForm(new FormCompareRoles(_login.SvcHandle));
+        }
+
         private void cbConnection_SelectedIndexChanged(object sender, EventArgs e)
         {
             EnableControls();
@@ -169,6 +174,7 @@ namespace CRMAdminDashboard
             txtPassword.Enabled = !signedIn;
             btnLogin.Enabled = !signedIn;
             btnLogout.Enabled = signedIn;
+            btnCompareRoles.Enabled = signedIn;
         }
 
         #endregion

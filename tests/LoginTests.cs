@@ -75,18 +75,9 @@ namespace CRMAdminDashboard.Tests
         [Fact]
         public void MainWindowSignsInAndOut()
         {
-            FormLogin main = TestSession.NewMainWindow();
-            main.Show();
-            TestSession.Find<TextBox>(main, "txtServer").Text = "localhost";
-            TestSession.Find<TextBox>(main, "txtOrganization").Text = "Fabrikam";
-            TestSession.Find<TextBox>(main, "txtDomain").Text = "FABRIKAM";
-            TestSession.Find<TextBox>(main, "txtUser").Text = "administrator";
-            TestSession.Find<TextBox>(main, "txtPassword").Text = TestSession.PASSWORD;
+            FormLogin main = TestSession.SignInMainWindow();
             Button login = TestSession.Find<Button>(main, "btnLogin");
             Button logout = TestSession.Find<Button>(main, "btnLogout");
-
-            login.PerformClick();
-            Assert.Contains("Logged in.", TestSession.Log(main));
             Assert.Equal("http://localhost/MSCrmServices/2007/CrmService.asmx", TestSession.Find<TextBox>(main, "txtServer").Text);
             Assert.False(login.Enabled);
 

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using CRMAdminDashboard.CrmSvc;
 using System.Windows.Forms;
 using Xunit;
 
@@ -24,6 +27,55 @@ namespace CRMAdminDashboard.Tests
         {
             string url = "localhost";
             return HelperLogin.LoginIntranet(ref url, "Fabrikam", "FABRIKAM", user, PASSWORD);
+        }
+
+        /// <summary>
+        /// Signs in through the main window's own fields and Log In button.
+        /// </summary>
+        public static FormLogin SignInMainWindow(string user = "administrator")
+        {
+            FormLogin main = NewMainWindow();
+            main.Show();
+            Find<TextBox>(main, "txtServer").Text = "localhost";
+            Find<TextBox>(main, "txtOrganization").Text = "Fabrikam";
+            Find<TextBox>(main, "txtDomain").Text = "FABRIKAM";
+            Find<TextBox>(main, "txtUser").Text = user;
+            Find<TextBox>(main, "txtPassword").Text = PASSWORD;
+            Find<Button>(main, "btnLogin").PerformClick();
+            Assert.Contains("Logged in.", Log(main));
+            return main;
+        }
+
+        /// <summary>
+        /// Presses a tool button of the signed-in main window and returns the form it opened.
+        /// </summary>
+        public static T OpenTool<T>(FormLogin main, string button) where T : Form
+        {
+            Find<Button>(main, button).PerformClick();
+            return main.OwnedForms.OfType<T>().Single();
+        }
+
+        public static void Click(Control parent, string button)
+        {
+            Find<Button>(parent, button).PerformClick();
+        }
+
+        /// <summary>
+        /// Creates a role in a unit through the service, with privileges given as name, depth pairs.
+        /// </summary>
+        public static SystemRole CreateRole(CachingCrmService svc, string name, string unit, params object[] privileges)
+        {
+            BusinessUnit bu = BusinessUnit.GetAllBusinessUnits(svc).Single(b => b.Name == unit);
+            Guid id = svc.Create(new role { name = name, businessunitid = new Lookup { type = "businessunit", Value = bu.Id } });
+            Dictionary<string, SystemPrivilege> byName = new HelperCompareRoles(svc).AllPrivilegesByName;
+            AddPrivilegesRoleRequest request = new AddPrivilegesRoleRequest { RoleId = id, Privileges = new RolePrivilege[privileges.Length / 2] };
+            for (int i = 0; i < privileges.Length; i += 2)
+            {
+                request.Privileges[i / 2] = new RolePrivilege { PrivilegeId = byName[(string)privileges[i]].Id, Depth = (PrivilegeDepth)privileges[i + 1] };
+            }
+            svc.Execute(request);
+            svc.InvalidateCache();
+            return new SystemRole((role)svc.Retrieve("role", id, SystemRole.SystemRoleColumnSet), svc);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
