@@ -43,6 +43,7 @@ namespace CRMAdminDashboard
             this.btnLogin = new System.Windows.Forms.Button();
             this.btnLogout = new System.Windows.Forms.Button();
             this.btnCompareRoles = new System.Windows.Forms.Button();
+            this.btnAssignRoles = new System.Windows.Forms.Button();
             this.txtLog = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
@@ -174,6 +175,16 @@ namespace CRMAdminDashboard
             this.btnCompareRoles.UseVisualStyleBackColor = true;
             this.btnCompareRoles.Click += new System.EventHandler(this.btnCompareRoles_Click);
             // 
+            // btnAssignRoles
+            // 
+            this.btnAssignRoles.Location = new System.Drawing.Point(384, 126);
+            this.btnAssignRoles.Name = "btnAssignRoles";
+            this.btnAssignRoles.Size = new System.Drawing.Size(186, 24);
+            this.btnAssignRoles.TabIndex = 15;
+            this.btnAssignRoles.Text = "&Assign Security Roles...";
+            this.btnAssignRoles.UseVisualStyleBackColor = true;
+            this.btnAssignRoles.Click += new System.EventHandler(this.btnAssignRoles_Click);
+            // 
             // txtLog
             // 
             this.txtLog.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
@@ -210,6 +221,7 @@ namespace CRMAdminDashboard
             this.Controls.Add(this.btnLogin);
             this.Controls.Add(this.btnLogout);
             this.Controls.Add(this.btnCompareRoles);
+            this.Controls.Add(this.btnAssignRoles);
             this.Controls.Add(this.txtLog);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FormLogin";
@@ -238,6 +250,7 @@ namespace CRMAdminDashboard
         private System.Windows.Forms.Button btnLogin;
         private System.Windows.Forms.Button btnLogout;
         private System.Windows.Forms.Button btnCompareRoles;
+        private System.Windows.Forms.Button btnAssignRoles;
         private System.Windows.Forms.TextBox txtLog;
     }
 }

@@ -134,6 +134,11 @@ namespace CRMAdminDashboard
             ShowToolForm(new FormCompareRoles(_login.SvcHandle));
         }
 
+        private void btnAssignRoles_Click(object sender, EventArgs e)
+        {
+            ShowToolForm(new FormAssignRoles(_login.SvcHandle));
+        }
+
         private void cbConnection_SelectedIndexChanged(object sender, EventArgs e)
         {
             EnableControls();
@@ -175,6 +180,7 @@ namespace CRMAdminDashboard
             btnLogin.Enabled = !signedIn;
             btnLogout.Enabled = signedIn;
             btnCompareRoles.Enabled = signedIn;
+            btnAssignRoles.Enabled = signedIn;
         }
 
         #endregion

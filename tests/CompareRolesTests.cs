@@ -31,36 +31,9 @@ namespace CRMAdminDashboard.Tests
         private ListBox Right { get { return TestSession.Find<ListBox>(_form, "lstRight"); } }
         private string Output { get { string o = TestSession.Find<TextBox>(_form, "txtOutput").Text.Replace("\r\n", "\n"); return o; } }
 
-        private static Action<Form> ChooseUnits(params string[] units)
-        {
-            return dialog =>
-            {
-                CheckedListBox list = TestSession.Find<CheckedListBox>(dialog, "chkBUs");
-                for (int i = 0; i < list.Items.Count; i++)
-                {
-                    list.SetItemChecked(i, units.Length == 0 || units.Contains(list.Items[i].ToString()));
-                }
-                Dialogs.Press("OK")(dialog);
-            };
-        }
-
         private void GetRoles(params string[] units)
         {
-            Dialogs.Answering(() => TestSession.Click(_form, "btnGetRoles"), ChooseUnits(units));
-        }
-
-        private static void Select(ListBox list, params string[] roles)
-        {
-            list.ClearSelected();
-            for (int i = 0; i < list.Items.Count; i++)
-            {
-                list.SetSelected(i, roles.Contains(list.Items[i].ToString()));
-            }
-        }
-
-        private static string Temp(string extension)
-        {
-            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+            Dialogs.Answering(() => TestSession.Click(_form, "btnGetRoles"), TestSession.ChooseUnits(units));
         }
 
         /// <summary>The privileges of a role as the server holds them, by name.</summary>
@@ -112,7 +85,7 @@ namespace CRMAdminDashboard.Tests
         public void SaveRolesWritesEachRoleOfTheFilterWithPrivilegesAndUsers()
         {
             GetRoles();
-            string path = Temp(".xml");
+            string path = TestSession.TempFile(".xml");
 
             Dialogs.Answering(() => TestSession.Click(_form, "btnDumpRoles"), Dialogs.SaveAs(path));
 
@@ -129,8 +102,8 @@ namespace CRMAdminDashboard.Tests
         public void CompareMergesEachSideAndListsDepthDifferencesFirstInEachOutput()
         {
             GetRoles();
-            Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Sales Manager");
-            Select(Right, "[Fabrikam] Marketing Professional");
+            TestSession.Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Sales Manager");
+            TestSession.Select(Right, "[Fabrikam] Marketing Professional");
 
             TestSession.Click(_form, "btnCompare");
             string text = Output;
@@ -142,7 +115,7 @@ namespace CRMAdminDashboard.Tests
             Assert.DoesNotContain("Lead - Read", text);
 
             TestSession.Find<ComboBox>(_form, "cbCompareMode").SelectedIndex = 1;
-            string csv = Temp(".csv");
+            string csv = TestSession.TempFile(".csv");
             Dialogs.Answering(() => TestSession.Click(_form, "btnCompare"), Dialogs.SaveAs(csv));
             string[] rows = File.ReadAllLines(csv);
             Assert.Equal(15, rows.Length);
@@ -151,7 +124,7 @@ namespace CRMAdminDashboard.Tests
             Assert.Equal(rows.Skip(2).OrderBy(r => r.Split(',')[3], StringComparer.Ordinal), rows.Skip(2));
 
             TestSession.Find<ComboBox>(_form, "cbCompareMode").SelectedIndex = 2;
-            string xml = Temp(".xml");
+            string xml = TestSession.TempFile(".xml");
             Dialogs.Answering(() => TestSession.Click(_form, "btnCompare"), Dialogs.SaveAs(xml));
             XmlDocument doc = new XmlDocument();
             doc.Load(xml);
@@ -164,7 +137,7 @@ namespace CRMAdminDashboard.Tests
         public void ShowPrivilegesListsTheLeftRolesSortedByName()
         {
             GetRoles();
-            Select(Left, "[Fabrikam] Customer Service Representative");
+            TestSession.Select(Left, "[Fabrikam] Customer Service Representative");
 
             TestSession.Click(_form, "btnShowLeftPrivileges");
             Assert.Contains("Roles:\n      LEFT : [Fabrikam] Customer Service Representative\n", Output);
@@ -172,7 +145,7 @@ namespace CRMAdminDashboard.Tests
             Assert.Contains("Privileges: 5\n", Output);
 
             TestSession.Find<ComboBox>(_form, "cbCompareMode").SelectedIndex = 1;
-            string csv = Temp(".csv");
+            string csv = TestSession.TempFile(".csv");
             Dialogs.Answering(() => TestSession.Click(_form, "btnShowLeftPrivileges"), Dialogs.SaveAs(csv));
             Assert.Equal(new[] { "Privilege,Privilege Name,Privilege Name Long", "Organization,prvReadAccount,Account - Read",
                 "Business Unit,prvCreateContact,Contact - Create", "Organization,prvReadContact,Contact - Read",
@@ -198,7 +171,7 @@ namespace CRMAdminDashboard.Tests
         public void CreateEquivalentBuildsTheUnionAtTheBroadestDepthAndRefusesADuplicateName()
         {
             GetRoles();
-            Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Marketing Professional");
+            TestSession.Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Marketing Professional");
 
             Dialogs.Answering(() => TestSession.Click(_form, "btnCreateEquiv"), NewRole("Sales", "Field Marketer"), Dialogs.Press("Yes"));
 
@@ -213,7 +186,7 @@ namespace CRMAdminDashboard.Tests
             GetRoles("Sales");
             Assert.Contains("[Sales] Field Marketer", Left.Items.Cast<object>().Select(r => r.ToString()));
 
-            Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Marketing Professional");
+            TestSession.Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Marketing Professional");
             Dialogs.Answering(() => TestSession.Click(_form, "btnCreateEquiv"),
                 NewRole("Sales", "field marketer"), Dialogs.Press("OK"), Dialogs.Press("Cancel"));
             Assert.Single(new RoleUserHierarchy(_svc).AllRoles.Values, r => r.Name.ToLower() == "field marketer" && r.BusinessUnitName == "Sales");
@@ -223,8 +196,8 @@ namespace CRMAdminDashboard.Tests
         public void SubtractCreatesARoleWithWhatTheLeftGrantsBeyondTheRight()
         {
             GetRoles();
-            Select(Left, "[Fabrikam] Sales Manager");
-            Select(Right, "[Fabrikam] Salesperson");
+            TestSession.Select(Left, "[Fabrikam] Sales Manager");
+            TestSession.Select(Right, "[Fabrikam] Salesperson");
 
             Dialogs.Answering(() => TestSession.Click(_form, "btnSubtract"), NewRole("Fabrikam", "Manager Extra"), Dialogs.Press("Yes"));
 

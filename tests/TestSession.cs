@@ -78,6 +78,34 @@ namespace CRMAdminDashboard.Tests
             return new SystemRole((role)svc.Retrieve("role", id, SystemRole.SystemRoleColumnSet), svc);
         }
 
+        /// <summary>Answers the business unit dialog: the units named stay checked (all when none are named).</summary>
+        public static Action<Form> ChooseUnits(params string[] units)
+        {
+            return dialog =>
+            {
+                CheckedListBox list = Find<CheckedListBox>(dialog, "chkBUs");
+                for (int i = 0; i < list.Items.Count; i++)
+                {
+                    list.SetItemChecked(i, units.Length == 0 || units.Contains(list.Items[i].ToString()));
+                }
+                Dialogs.Press("OK")(dialog);
+            };
+        }
+
+        public static void Select(ListBox list, params string[] items)
+        {
+            list.ClearSelected();
+            for (int i = 0; i < list.Items.Count; i++)
+            {
+                list.SetSelected(i, items.Contains(list.Items[i].ToString()));
+            }
+        }
+
+        public static string TempFile(string extension)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
