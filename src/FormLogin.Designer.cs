@@ -44,6 +44,7 @@ namespace CRMAdminDashboard
             this.btnLogout = new System.Windows.Forms.Button();
             this.btnCompareRoles = new System.Windows.Forms.Button();
             this.btnAssignRoles = new System.Windows.Forms.Button();
+            this.btnManageViews = new System.Windows.Forms.Button();
             this.txtLog = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
@@ -185,6 +186,16 @@ namespace CRMAdminDashboard
             this.btnAssignRoles.UseVisualStyleBackColor = true;
             this.btnAssignRoles.Click += new System.EventHandler(this.btnAssignRoles_Click);
             // 
+            // btnManageViews
+            // 
+            this.btnManageViews.Location = new System.Drawing.Point(384, 156);
+            this.btnManageViews.Name = "btnManageViews";
+            this.btnManageViews.Size = new System.Drawing.Size(186, 24);
+            this.btnManageViews.TabIndex = 16;
+            this.btnManageViews.Text = "&Manage Views...";
+            this.btnManageViews.UseVisualStyleBackColor = true;
+            this.btnManageViews.Click += new System.EventHandler(this.btnManageViews_Click);
+            // 
             // txtLog
             // 
             this.txtLog.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
@@ -222,6 +233,7 @@ namespace CRMAdminDashboard
             this.Controls.Add(this.btnLogout);
             this.Controls.Add(this.btnCompareRoles);
             this.Controls.Add(this.btnAssignRoles);
+            this.Controls.Add(this.btnManageViews);
             this.Controls.Add(this.txtLog);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FormLogin";
@@ -251,6 +263,7 @@ namespace CRMAdminDashboard
         private System.Windows.Forms.Button btnLogout;
         private System.Windows.Forms.Button btnCompareRoles;
         private System.Windows.Forms.Button btnAssignRoles;
+        private System.Windows.Forms.Button btnManageViews;
         private System.Windows.Forms.TextBox txtLog;
     }
 }

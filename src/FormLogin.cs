@@ -139,14 +139,24 @@ namespace CRMAdminDashboard
             ShowToolForm(new FormAssignRoles(_login.SvcHandle));
         }
 
+        private void btnManageViews_Click(object sender, EventArgs e)
+        {
+            ShowToolForm(new FormManageViews(_login.SvcHandle));
+        }
+
         private void cbConnection_SelectedIndexChanged(object sender, EventArgs e)
         {
             EnableControls();
         }
 
+        /// <summary>
+        /// Ends the session and keeps the settings the tool forms changed (the checked view types)
+        /// for the next run.
+        /// </summary>
         private void FormLogin_FormClosing(object sender, FormClosingEventArgs e)
         {
             ForceLogout();
+            Properties.Settings.Default.Save();
         }
 
         #endregion
@@ -181,6 +191,7 @@ namespace CRMAdminDashboard
             btnLogout.Enabled = signedIn;
             btnCompareRoles.Enabled = signedIn;
             btnAssignRoles.Enabled = signedIn;
+            btnManageViews.Enabled = signedIn;
         }
 
         #endregion
