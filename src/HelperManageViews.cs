@@ -208,6 +208,7 @@ namespace CRMAdminDashboard
                     {
                         UserQuery sourceView = new UserQuery(source);
                         UserQuery match = existing.FirstOrDefault(v => v.SameView(sourceView));
+                        // A view the user lacks is created under its own name.
                         int action = match == null ? ONEXISTING_COPY : onExisting;
                         if (action == ONEXISTING_ASK)
                         {

@@ -19,7 +19,7 @@ namespace CRMAdminDashboard.Tests
             string log = TestSession.Log(main);
             Assert.Contains("Connecting to [http://localhost/MSCrmServices/2007/CrmService.asmx]", log);
             Assert.Contains("As FABRIKAM\\administrator...", log);
-            Assert.Contains("Logged in.\r\nOrganization: Fabrikam\r\nBusiness Unit: Fabrikam\r\nUser: Ann Admin", log.Replace("\r\n", "\n").Replace("\n", "\r\n"));
+            Assert.Contains("Logged in.\nOrganization: Fabrikam\nBusiness Unit: Fabrikam\nUser: Ann Admin", log.Replace("\r\n", "\n"));
         }
 
         [Fact]
@@ -51,17 +51,16 @@ namespace CRMAdminDashboard.Tests
         }
 
         [Theory]
-        [InlineData(0, "administrator", "wrong", "401")]
-        [InlineData(0, "administrator", "", "401")]
-        [InlineData(0, "frank", TestSession.PASSWORD, "401")]
-        [InlineData(1, "administrator", "wrong", "401")]
-        [InlineData(1, "administrator", TestSession.PASSWORD, "Organization not found (Contoso)")]
-        [InlineData(2, "administrator@fabrikam.example", "", "Live ID or the password is not valid")]
-        public void FailedSignInReturnsNullAndLogsTheError(int kind, string user, string password, string logged)
+        [InlineData(0, "Fabrikam", "administrator", "wrong", "401")]
+        [InlineData(0, "Fabrikam", "administrator", "", "401")]
+        [InlineData(0, "Fabrikam", "frank", TestSession.PASSWORD, "401")]
+        [InlineData(1, "Fabrikam", "administrator", "wrong", "401")]
+        [InlineData(1, "Contoso", "administrator", TestSession.PASSWORD, "Organization not found (Contoso)")]
+        [InlineData(2, "Fabrikam", "administrator@fabrikam.example", "", "Live ID or the password is not valid")]
+        public void FailedSignInReturnsNullAndLogsTheError(int kind, string organization, string user, string password, string logged)
         {
             FormLogin main = TestSession.NewMainWindow();
             string url = "localhost";
-            string organization = logged.Contains("Contoso") ? "Contoso" : "Fabrikam";
 
             HelperLogin login = kind == 0 ? HelperLogin.LoginIntranet(ref url, organization, "FABRIKAM", user, password)
                 : kind == 1 ? HelperLogin.LoginInternet(ref url, organization, "FABRIKAM", user, password)
