@@ -72,18 +72,26 @@ namespace CRMAdminDashboard.Tests
         }
 
         [Fact]
-        public void MainWindowSignsInAndOut()
+        public void MainWindowSignsInAndOutClosingTheToolFormsAndAToolFormClosedByHandLogsOut()
         {
             FormLogin main = TestSession.SignInMainWindow();
-            Button login = TestSession.Find<Button>(main, "btnLogin");
-            Button logout = TestSession.Find<Button>(main, "btnLogout");
             Assert.Equal("http://localhost/MSCrmServices/2007/CrmService.asmx", TestSession.Find<TextBox>(main, "txtServer").Text);
-            Assert.False(login.Enabled);
+            Assert.False(TestSession.Find<Button>(main, "btnLogin").Enabled);
+            FormCompareRoles compare = TestSession.OpenTool<FormCompareRoles>(main, "btnCompareRoles");
+            FormAssignRoles assign = TestSession.OpenTool<FormAssignRoles>(main, "btnAssignRoles");
 
-            logout.PerformClick();
+            TestSession.Click(main, "btnLogout");
             Assert.EndsWith("Logged out." + System.Environment.NewLine, TestSession.Log(main));
-            Assert.True(login.Enabled);
-            Assert.False(logout.Enabled);
+            Assert.False(compare.Visible);
+            Assert.False(assign.Visible);
+            Assert.True(TestSession.Find<Button>(main, "btnLogin").Enabled);
+            Assert.False(TestSession.Find<Button>(main, "btnCompareRoles").Enabled);
+
+            TestSession.Click(main, "btnLogin");
+            FormManageViews views = TestSession.OpenTool<FormManageViews>(main, "btnManageViews");
+            TestSession.Click(views, "btnClose");
+            Assert.EndsWith("Logged out." + System.Environment.NewLine, TestSession.Log(main));
+            Assert.True(TestSession.Find<Button>(main, "btnLogin").Enabled);
             main.Close();
         }
 
