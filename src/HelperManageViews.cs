@@ -165,7 +165,7 @@ namespace CRMAdminDashboard
                             UserQuery shown = new UserQuery(crmQuery);
                             FormManageViews.WriteLog(false,
                                 "Name: " + shown.Name + Environment.NewLine +
-                                "Type: " + (shown.Type == null ? crmQuery.querytype.Value.ToString() : shown.Type.Name) + Environment.NewLine +
+                                "Type: " + shown.TypeName + Environment.NewLine +
                                 "Status: " + shown.StateCode + Environment.NewLine +
                                 "Entity: " + shown.ReturnedTypeCode + Environment.NewLine +
                                 "Description: " + crmQuery.description + Environment.NewLine +

@@ -28,6 +28,14 @@ namespace CRMAdminDashboard
         }
 
         /// <summary>
+        /// The name of the view's type, or its querytype value when the type list lacks it.
+        /// </summary>
+        public string TypeName
+        {
+            get { return Type == null ? InnerQuery.querytype.Value.ToString() : Type.Name; }
+        }
+
+        /// <summary>
         /// True for a view of the same name on the same entity: the views that clone, compare and
         /// multi-user activation match up between users.
         /// </summary>
@@ -42,18 +50,17 @@ namespace CRMAdminDashboard
         /// </summary>
         public override string ToString()
         {
-            string type = Type == null ? InnerQuery.querytype.Value.ToString() : Type.Name;
             string status = StateCode == UserQueryState.Active ? "Active" : "Inactive";
             switch (HelperManageViews.QueryPrintFormat)
             {
                 case 1:
                     return Name;
                 case 2:
-                    return "[" + type + "] " + Name;
+                    return "[" + TypeName + "] " + Name;
                 case 3:
                     return "(" + status + ") " + Name;
                 default:
-                    return "[" + type + "] " + Name + " (" + status + ")";
+                    return "[" + TypeName + "] " + Name + " (" + status + ")";
             }
         }
     }
