@@ -346,6 +346,7 @@ namespace CRMAdminDashboard
                     cbCompareMode.Visible = false;
                     btnShowLeftPrivileges.Visible = false;
                     btnSubtract.Visible = false;
+                    btnCreateEquiv.Visible = false;
                 }
                 this.btnSelectUserLeft.Visible = true;
                 this.btnSelectUserRight.Visible = true;

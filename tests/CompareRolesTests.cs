@@ -172,6 +172,9 @@ namespace CRMAdminDashboard.Tests
         {
             GetRoles();
             TestSession.Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Marketing Professional");
+            TestSession.Select(Left);
+            Assert.False(TestSession.Find<Button>(_form, "btnCreateEquiv").Visible);
+            TestSession.Select(Left, "[Fabrikam] Salesperson", "[Fabrikam] Marketing Professional");
 
             Dialogs.Answering(() => TestSession.Click(_form, "btnCreateEquiv"), NewRole("Sales", "Field Marketer"), Dialogs.Press("Yes"));
 
