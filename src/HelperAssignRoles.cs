@@ -317,10 +317,12 @@ namespace CRMAdminDashboard
                     FormAssignRoles.WriteLog(true, String.Format("{0} users selected,", selectedUsers.Count()));
                     FormAssignRoles.WriteLog(true, String.Format(" {0} roles selected,", selectedRoles.Count()));
                     FormAssignRoles.WriteLog(true, String.Format(" {0} roles added.{1}{1}", addedOk, Environment.NewLine));
-                    // Clearing the hierarchy drops its cached user and role data so the next
-                    // lookup reflects the changes just made; only topLevel calls do this, and
-                    // MakeLike clears it once at the end.
+                    // Clearing the hierarchy and the service's cache drops the cached user and
+                    // role data and answers, so the next lookup and request reach the server and
+                    // reflect the changes just made; only topLevel calls do this, and MakeLike
+                    // clears both once at the end.
                     this.RUHierarchy.Clear();
+                    _svcHandle.InvalidateCache();
                 }
                 return addedOk;
             }
@@ -387,6 +389,7 @@ namespace CRMAdminDashboard
                     FormAssignRoles.WriteLog(true, String.Format(" {0} roles selected,", selectedRoles.Count()));
                     FormAssignRoles.WriteLog(true, String.Format(" {0} role assignments removed.{1}{1}", removedOk, Environment.NewLine));
                     this.RUHierarchy.Clear();
+                    _svcHandle.InvalidateCache();
                 }
                 return removedOk;
             }
@@ -489,6 +492,7 @@ namespace CRMAdminDashboard
                 FormAssignRoles.WriteLog(true, String.Format(" {0} roles added,{1}{1}", addedCount, Environment.NewLine));
                 FormAssignRoles.WriteLog(true, String.Format(" {0} role assignments removed.{1}{1}", removedCount, Environment.NewLine));
                 this.RUHierarchy.Clear();
+                _svcHandle.InvalidateCache();
             }
             catch (Exception ex)
             {

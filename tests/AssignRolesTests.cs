@@ -151,6 +151,25 @@ namespace CRMAdminDashboard.Tests
         }
 
         [Fact]
+        public void TheNextActionSeesTheRolesJustAddedOrRemovedWithoutGetUsersAndRoles()
+        {
+            GetUsersRoles();
+            TestSession.Select(Users, "[Sales] Gina Sales");
+            TestSession.Select(Roles, "[Fabrikam] Marketing Professional");
+            Dialogs.Answering(() => TestSession.Click(_form, "btnAddRoles"), Dialogs.Press("Yes"));
+
+            TestSession.Click(_form, "btnSelectRolesByUsers");
+            Assert.Equal(new[] { "[Fabrikam] Marketing Professional", "[Fabrikam] Salesperson" }, Texts(Roles.SelectedItems));
+
+            TestSession.Select(Roles, "[Fabrikam] Marketing Professional");
+            Dialogs.Answering(() => TestSession.Click(_form, "btnRemoveRoles"), Dialogs.Press("Yes"));
+            Assert.Equal(new[] { "Salesperson" }, RolesOf("Gina Sales"));
+
+            Dialogs.Answering(() => TestSession.Click(_form, "btnAddRoles"), Dialogs.Press("Yes"));
+            Assert.Equal(new[] { "Marketing Professional", "Salesperson" }, RolesOf("Gina Sales"));
+        }
+
+        [Fact]
         public void RemoveRolesRefusesTheSignedInUserAndAsksBeforeALastRole()
         {
             GetUsersRoles();
