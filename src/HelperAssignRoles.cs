@@ -124,7 +124,10 @@ namespace CRMAdminDashboard
                 XmlSerializer serializer = new XmlSerializer(typeof(List<SerializableUser>));
                 string path;
                 SaveXmlFile(serializer, serUsers, out path);
-                FormAssignRoles.WriteLog(true, String.Format("File [{0}] saved successfully.{1}", path, Environment.NewLine));
+                if (!string.IsNullOrEmpty(path))
+                {
+                    FormAssignRoles.WriteLog(true, String.Format("File [{0}] saved successfully.{1}", path, Environment.NewLine));
+                }
             }
             catch (Exception ex)
             {
@@ -164,7 +167,10 @@ namespace CRMAdminDashboard
                 XmlSerializer serializer = new XmlSerializer(typeof(List<SerializableRole>));
                 string path;
                 SaveXmlFile(serializer, serRoles, out path);
-                FormAssignRoles.WriteLog(true, String.Format("File [{0}] saved successfully.{1}", path, Environment.NewLine));
+                if (!string.IsNullOrEmpty(path))
+                {
+                    FormAssignRoles.WriteLog(true, String.Format("File [{0}] saved successfully.{1}", path, Environment.NewLine));
+                }
             }
             catch (Exception ex)
             {

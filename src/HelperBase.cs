@@ -13,8 +13,8 @@ namespace CRMAdminDashboard
     public class HelperBase
     {
         /// <summary>
-        /// fileName stays empty when the user cancels the dialog, so callers that log it will log
-        /// an empty name rather than skip.
+        /// fileName stays empty when the user cancels the dialog, so callers log their success line
+        /// only when it is set.
         /// </summary>
         protected void SaveXmlFile(XmlSerializer serializer, object serializableObject, out string fileName)
         {

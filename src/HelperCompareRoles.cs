@@ -174,8 +174,11 @@ namespace CRMAdminDashboard
 
                 string fileName;
                 SaveXmlFile(serializer, serRoles, out fileName);
-                FormCompareRoles.WriteLog(
-                    true, string.Format("File [{0}] saved successfully." + Environment.NewLine, fileName));
+                if (!string.IsNullOrEmpty(fileName))
+                {
+                    FormCompareRoles.WriteLog(
+                        true, string.Format("File [{0}] saved successfully." + Environment.NewLine, fileName));
+                }
             }
             catch (Exception ex)
             {
@@ -629,8 +632,8 @@ namespace CRMAdminDashboard
         }
 
         /// <summary>
-        /// The XML is shown in the log and then offered for saving; cancelling the save still logs
-        /// a success line with an empty file name.
+        /// The XML is shown in the log and then offered for saving; the success line is logged only
+        /// when a file was saved.
         /// </summary>
         private void CompareOutputXml(RoleDiffCollection differences)
         {
@@ -641,8 +644,11 @@ namespace CRMAdminDashboard
             // Dump file to Disk
             string fileName;
             SaveXmlFile(serializer, differences, out fileName);
-            FormCompareRoles.WriteLog(true, string.Format(
-                "File [{0}] saved successfully." + NewLine, fileName));
+            if (!string.IsNullOrEmpty(fileName))
+            {
+                FormCompareRoles.WriteLog(true, string.Format(
+                    "File [{0}] saved successfully." + NewLine, fileName));
+            }
         }
 
         /// <summary>

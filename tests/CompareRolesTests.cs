@@ -99,6 +99,16 @@ namespace CRMAdminDashboard.Tests
         }
 
         [Fact]
+        public void CancellingTheSaveDialogLogsNoSavedLine()
+        {
+            GetRoles();
+
+            Dialogs.Answering(() => TestSession.Click(_form, "btnDumpRoles"), Dialogs.Press("Cancel"));
+
+            Assert.DoesNotContain("saved successfully", TestSession.Log(_main));
+        }
+
+        [Fact]
         public void CompareMergesEachSideAndListsDepthDifferencesFirstInEachOutput()
         {
             GetRoles();
