@@ -58,7 +58,6 @@ namespace CRMAdminDashboard
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(90, 24);
             this.btnOK.TabIndex = 2;
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Text = "OK";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);

@@ -34,6 +34,12 @@ namespace CRMAdminDashboard
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // OK closes the dialog itself, and only once a unit is checked, so an empty filter is
+            // never handed back.
+            if (chkBUs.CheckedItems.Count == 0)
+            {
+                return;
+            }
             if (chkBUs.CheckedItems.Count == chkBUs.Items.Count)
             {
                 BuFilter = null;
@@ -46,6 +52,7 @@ namespace CRMAdminDashboard
                     BuFilter.Add(bu.Id, bu);
                 }
             }
+            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -78,7 +78,22 @@ namespace CRMAdminDashboard.Tests
             Assert.Contains("Filtered", TestSession.Find<Button>(_form, "btnDumpRoles").Text);
 
             GetRoles("Support");
-            Assert.DoesNotContain("[Sales West] West Closer", Left.Items.Cast<object>().Select(r => r.ToString()));
+            string[] support = Left.Items.Cast<object>().Select(r => r.ToString()).ToArray();
+            Assert.DoesNotContain("[Sales West] West Closer", support);
+
+            // OK with no unit checked leaves the dialog open; Cancel then keeps the filter.
+            Dialogs.Answering(() => TestSession.Click(_form, "btnGetRoles"), dialog =>
+            {
+                CheckedListBox units = TestSession.Find<CheckedListBox>(dialog, "chkBUs");
+                for (int i = 0; i < units.Items.Count; i++)
+                {
+                    units.SetItemChecked(i, false);
+                }
+                Dialogs.Press("OK")(dialog);
+            }, Dialogs.Press("Cancel"));
+            Assert.Equal("Warning! BU Filter ON (Support)", TestSession.Find<Label>(_form, "lblWarning").Text);
+            Dialogs.Answering(() => TestSession.Click(_form, "btnGetRoles"), Dialogs.Press("OK"));
+            Assert.Equal(support, Left.Items.Cast<object>().Select(r => r.ToString()));
         }
 
         [Fact]
