@@ -45,6 +45,13 @@ namespace CRMAdminDashboard
 
         public Response Execute(Request request)
         {
+            // Only reads are answered from the cache. A request that changes data always
+            // reaches the server, and the answers read before it may no longer hold.
+            if (!(request is WhoAmIRequest || request.GetType().Name.StartsWith("Retrieve")))
+            {
+                _cache.Clear();
+                return _svcHandle.Execute(request);
+            }
             using (StringWriter writer = new StringWriter())
             {
                 _serializerRequest.Serialize(writer, request);

@@ -195,6 +195,16 @@ namespace CRMAdminDashboard.Tests
             Dialogs.Answering(() => TestSession.Click(_form, "btnRemoveRoles"), Dialogs.Press("Yes"), Dialogs.Press("Cancel"));
             Assert.Contains("Operation aborted.", Output);
             Assert.Equal(new[] { "Customer Service Representative" }, RolesOf("Dave Helper"));
+
+            // Cancelled after Bob lost his last role: the next Add must see that he no longer
+            // holds it, and not the answer read before the removal.
+            TestSession.Select(Users, "[Sales] Bob Seller", "[Support] Dave Helper");
+            Dialogs.Answering(() => TestSession.Click(_form, "btnRemoveRoles"), Dialogs.Press("Yes"), Dialogs.Press("Yes"), Dialogs.Press("Cancel"));
+            Assert.Empty(RolesOf("Bob Seller"));
+            TestSession.Select(Users, "[Sales] Bob Seller");
+            TestSession.Select(Roles, "[Fabrikam] Salesperson");
+            Dialogs.Answering(() => TestSession.Click(_form, "btnAddRoles"), Dialogs.Press("Yes"));
+            Assert.Equal(new[] { "Salesperson" }, RolesOf("Bob Seller"));
         }
 
         [Fact]

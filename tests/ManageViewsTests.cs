@@ -209,6 +209,14 @@ namespace CRMAdminDashboard.Tests
             Dialogs.Answering(() => TestSession.Click(_form, "btnDeactivate"), Dialogs.Press("Yes"));
             Assert.Equal(UserQueryState.Inactive, ViewsOf("Bob Seller").Single(q => q.name == "Offline Accounts").statecode.Value);
             Assert.Equal(UserQueryState.Active, ViewsOf("Ann Admin").Single(q => q.name == "Offline Accounts").statecode.Value);
+
+            // The service sends a change again after it was reverted, not the first one's answer.
+            Guid annsView = ViewsOf("Ann Admin").Single(q => q.name == "Offline Accounts").userqueryid.Value;
+            foreach (UserQueryState state in new[] { UserQueryState.Inactive, UserQueryState.Active, UserQueryState.Inactive })
+            {
+                _svc.Execute(new SetStateUserQueryRequest { EntityId = annsView, UserQueryState = state, UserQueryStatus = -1 });
+            }
+            Assert.Equal(UserQueryState.Inactive, ViewsOf("Ann Admin").Single(q => q.name == "Offline Accounts").statecode.Value);
         }
 
         [Fact]
