@@ -309,8 +309,8 @@ namespace CRMAdminDashboard
                         {
                             // A missing BU copy aborts the whole batch through the catch below,
                             // which returns 0 even if some users already received roles before the
-                            // failure.
-                            throw new ApplicationException("Role " + this.ToString() + " cannot be found");
+                            // failure, or hands the error on to MakeLike.
+                            throw new ApplicationException("Role " + selRole.ToString() + " cannot be found");
                         }
                         if (this.AddRole(user, userRoles, assignRole))
                         {
@@ -334,6 +334,11 @@ namespace CRMAdminDashboard
             }
             catch (Exception ex)
             {
+                // MakeLike must not go on to remove roles when the template's could not be given.
+                if (!topLevel)
+                {
+                    throw;
+                }
                 FormAssignRoles.WriteLog(true, ex);
                 return 0;
             }
@@ -482,10 +487,8 @@ namespace CRMAdminDashboard
                 {
                     lstRoles.SetSelected(i, !lstRoles.GetSelected(i));
                 }
-                // topLevel is false here, so RemoveRole skips its ownership check and the
-                // last-role prompt and issues a remove request for every listed role not held by
-                // the template, whether or not the user owns it; the count can therefore exceed
-                // the assignments actually present.
+                // topLevel is false here, so RemoveRole skips the last-role prompt and removes
+                // every listed role not held by the template that the user owns.
                 removedCount = this.RemoveRoles(selectedUsers, lstRoles.SelectedItems.Cast<SystemRole>(), false);
                 // Clears the inverted selection so the roles list is not left showing the removal
                 // set.
@@ -630,13 +633,13 @@ namespace CRMAdminDashboard
 
         private bool RemoveRole(SystemUser user, Dictionary<Guid, SystemRole> userRoles, SystemRole role, bool topLevel)
         {
+            if (!userRoles.ContainsKey(role.Id))
+            {
+                FormAssignRoles.WriteLog(false, String.Format("User \"{0}\" does not own role \"{1}\".{2}", user.ToStringShort(), role.ToString(), Environment.NewLine));
+                return false;
+            }
             if (topLevel)
             {
-                if (!userRoles.ContainsKey(role.Id))
-                {
-                    FormAssignRoles.WriteLog(false, String.Format("User \"{0}\" does not own role \"{1}\".{2}", user.ToStringShort(), role.ToString(), Environment.NewLine));
-                    return false;
-                }
                 // When the role is the user's last one, Yes removes it, No skips just this user,
                 // and Cancel throws so the catch in RemoveRoles ends the whole batch and returns 0
                 // even after earlier removals.

@@ -211,12 +211,13 @@ namespace CRMAdminDashboard.Tests
         public void MakeLikeGivesTheTemplateUsersRolesAndRefusesTheSignedInUserAndTheTemplate()
         {
             GetUsersRoles();
-            Action<Form> chooseBob = dialog =>
+            Func<string, Action<Form>> choose = template => dialog =>
             {
                 ListBox users = TestSession.Find<ListBox>(dialog, "lstUsers");
-                users.SelectedItem = users.Items.Cast<SystemUser>().Single(u => u.FullName == "Bob Seller");
+                users.SelectedItem = users.Items.Cast<SystemUser>().Single(u => u.FullName == template);
                 Dialogs.Press("OK")(dialog);
             };
+            Action<Form> chooseBob = choose("Bob Seller");
 
             TestSession.Select(Users, "[Fabrikam] Ann Admin");
             Dialogs.Answering(() => TestSession.Click(_form, "btnMakeLike"), Dialogs.Press("OK"));
@@ -230,6 +231,13 @@ namespace CRMAdminDashboard.Tests
 
             Assert.Equal(new[] { "Sales Manager", "Salesperson" }, RolesOf("Dave Helper"));
             Assert.Equal(new[] { "Sales Manager", "Salesperson" }, RolesOf("Bob Seller"));
+
+            // A template role that can't be given stops the command before any role is taken.
+            SystemUser dave = Users.Items.Cast<SystemUser>().Single(u => u.FullName == "Dave Helper");
+            _svc.Delete("role", Roles.Items.Cast<SystemRole>().Single(r => r.Name == "Marketing Professional").FindRoleByBU(dave.BusinessUnitId).Id);
+            Dialogs.Answering(() => TestSession.Click(_form, "btnMakeLike"), choose("Erin Market"), Dialogs.Press("Yes"));
+            Assert.Contains("Does Not Exist", Output);
+            Assert.Equal(new[] { "Sales Manager", "Salesperson" }, RolesOf("Dave Helper"));
         }
     }
 }
