@@ -625,9 +625,10 @@ namespace CRMAdminDashboard
             {
                 // false overwrites rather than appends; the file is written only if the user
                 // confirms the dialog.
-                var sw = new StreamWriter(sf.FileName, false);
-                sw.Write(outLog.ToString());
-                sw.Close();
+                using (var sw = new StreamWriter(sf.FileName, false))
+                {
+                    sw.Write(outLog.ToString());
+                }
             }
         }
 

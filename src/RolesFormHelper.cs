@@ -451,11 +451,10 @@ namespace CRMAdminDashboard
                 saveFile.OverwritePrompt = true;
                 if (saveFile.ShowDialog() == DialogResult.OK)
                 {                    
-                    // As in the CSV path, a failed serialize skips writer.Close; only the
-                    // StringWriter is closed in finally.
-                    StreamWriter writer = new StreamWriter(saveFile.FileName, false);
-                    serializer.Serialize(writer, differences);
-                    writer.Close();
+                    using (StreamWriter writer = new StreamWriter(saveFile.FileName, false))
+                    {
+                        serializer.Serialize(writer, differences);
+                    }
                 }
             }
             finally
@@ -706,11 +705,12 @@ namespace CRMAdminDashboard
 
             if (saveFile.ShowDialog() == DialogResult.OK)
             {
-                // If Write throws, Close is never reached and the file handle stays open until
-                // finalization; the exception goes up to the caller's catch.
-                StreamWriter streamWriter = new StreamWriter(saveFile.FileName, false);
-                streamWriter.Write(sb.ToString());
-                streamWriter.Close();
+                // If Write throws, the file is still closed; the exception goes up to the caller's
+                // catch.
+                using (StreamWriter streamWriter = new StreamWriter(saveFile.FileName, false))
+                {
+                    streamWriter.Write(sb.ToString());
+                }
             }
         }
        
