@@ -375,12 +375,12 @@ namespace CRMAdminDashboard
         /// <summary>
         /// Used by both sides. The helper changes the selection of the list passed in.
         /// </summary>
-        private void SelectByUser(ListBox lstBox1)
+        private void SelectByUser(ListBox lstBox)
         {
             try
             {
                 Cursor = Cursors.WaitCursor;
-                _helper.SelectByUser(lstBox1);
+                _helper.SelectByUser(lstBox);
             }
             finally
             {

@@ -475,10 +475,10 @@ namespace CRMAdminDashboard
                 {
                     return;
                 }
-                // Roles are added before the selection is inverted: the selection built at line
-                // 409 must still hold exactly the template user's roles when passed here, since
-                // selRoles is a separate copy but the removal set is derived from the ListBox
-                // afterwards.
+                // Roles are added before the selection is inverted: the selection built by
+                // SelectRolesByUsers above must still hold exactly the template user's roles when
+                // passed here, since selRoles is a separate copy but the removal set is derived
+                // from the ListBox afterwards.
                 addedCount = this.AddRoles(selectedUsers, selRoles.Values, false);
                 // Inverting the selection turns "roles the template user holds" into "every other
                 // listed role", which becomes the set to remove. Example: with 5 listed roles and
@@ -665,7 +665,7 @@ namespace CRMAdminDashboard
             return true;
         }
 
-        private bool OperationConfirm(IEnumerable<SystemUser> selectedUsers, IEnumerable<SystemRole> selectedRoles, String res1, String res2, String res3, String res4)
+        private bool OperationConfirm(IEnumerable<SystemUser> selectedUsers, IEnumerable<SystemRole> selectedRoles, String res1, String res2, String res3, String resTitle)
         {
             StringBuilder strBld = new StringBuilder();
             strBld.AppendLine(Program.GetResString(res1));
@@ -684,7 +684,7 @@ namespace CRMAdminDashboard
             strBld.AppendLine();
             strBld.AppendLine(Program.GetResString(res3));
             // Only an explicit Yes confirms; closing the box counts as No.
-            if (MessageBox.Show(strBld.ToString(), Program.GetResString(res4), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(strBld.ToString(), Program.GetResString(resTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 return true;
             }

@@ -468,7 +468,7 @@ namespace CRMAdminDashboard
                 FormCompareRoles.WriteLog(false, "Depth                        Privilege" + NewLine);
                 FormCompareRoles.WriteLog(false, "---------------------------- ---------------------------------------------" + NewLine);
             }
-            int depth = 0;
+            int numberDepth = 0;
             int numberLeft = 0, numberRight = 0;
             List<string> depths = new List<string>();
             foreach (RoleDiff differenceRow in differences.RoleDifferences)
@@ -476,7 +476,7 @@ namespace CRMAdminDashboard
                 // A row with both depths set counts as a depth difference, not a one-sided one.
                 if (differenceRow.LeftPrivilegeDepth != null && differenceRow.RightPrivilegeDepth != null)
                 {
-                    depth++;
+                    numberDepth++;
                     depths.Add(differenceRow.ToStringTxt());
                 }
             }
@@ -528,7 +528,7 @@ namespace CRMAdminDashboard
             if (differences.RightRoles != null)
             {
                 FormCompareRoles.WriteLog(false, "---- ----- -------------------------" + NewLine);
-                FormCompareRoles.WriteLog(false, "Differences in depth: " + depth + NewLine);
+                FormCompareRoles.WriteLog(false, "Differences in depth: " + numberDepth + NewLine);
                 FormCompareRoles.WriteLog(false, "    In left set only: " + numberLeft + NewLine);
                 FormCompareRoles.WriteLog(false, "   In right set only: " + numberRight + NewLine);
             }
@@ -563,14 +563,14 @@ namespace CRMAdminDashboard
             // Header is logged now and kept in outLog, so the saved file starts with it.
             FormCompareRoles.WriteLog(false, outLog.ToString());
 
-            int depth = 0;
+            int numberDepth = 0;
             int numberLeft = 0, numberRight = 0;
             List<string> depths = new List<string>();
             foreach (RoleDiff differenceRow in differences.RoleDifferences)
             {
                 if (differenceRow.LeftPrivilegeDepth != null && differenceRow.RightPrivilegeDepth != null)
                 {
-                    depth++;
+                    numberDepth++;
                     depths.Add(differenceRow.ToStringCsv());
                 }
             }

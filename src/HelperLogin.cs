@@ -249,10 +249,10 @@ namespace CRMAdminDashboard
             // Dispose is skipped if Logon throws.
             lm.Dispose();
             // Use the passport ticket to retrieve the CRM ticket.
-            RetrieveCrmTicketRequest CrmTicketRequest = new RetrieveCrmTicketRequest();
-            CrmTicketRequest.OrganizationName = organization;
-            CrmTicketRequest.PassportTicket = authTicketStr;
-            RetrieveCrmTicketResponse crmTicketResponse = (RetrieveCrmTicketResponse)disco.Execute(CrmTicketRequest);
+            RetrieveCrmTicketRequest crmTicketRequest = new RetrieveCrmTicketRequest();
+            crmTicketRequest.OrganizationName = organization;
+            crmTicketRequest.PassportTicket = authTicketStr;
+            RetrieveCrmTicketResponse crmTicketResponse = (RetrieveCrmTicketResponse)disco.Execute(crmTicketRequest);
             organizationDetail = crmTicketResponse.OrganizationDetail;
             return crmTicketResponse.CrmTicket;
         }

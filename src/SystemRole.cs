@@ -435,15 +435,15 @@ namespace CRMAdminDashboard
         /// Checks this role, then only the entries in DerivedRoles. It returns null when no role in
         /// that business unit is found.
         /// </summary>
-        public SystemRole FindRoleByBU(Guid BusinessUnitId)
+        public SystemRole FindRoleByBU(Guid businessUnitId)
         {
-            if (this.BusinessUnitId.Equals(BusinessUnitId))
+            if (this.BusinessUnitId.Equals(businessUnitId))
                 return this;
 
             // look up in the derived roles
             foreach (SystemRole derivedRole in this.DerivedRoles.Values)
             {
-                if (derivedRole.BusinessUnitId.Equals(BusinessUnitId))
+                if (derivedRole.BusinessUnitId.Equals(businessUnitId))
                     return derivedRole;
             }
 
