@@ -287,7 +287,7 @@ namespace CRMAdminDashboard
         {
             // Sizes the columns so three fit across with some slack. Example: width 700 gives 700
             // / 3.1 = 225.8, and adding 0.5 rounds it to 226. Three columns then take 678 pixels.
-            chkQueryType.ColumnWidth = (int)(0.5 + (double)chkQueryType.ClientSize.Width / 3.1);
+            chkQueryType.ColumnWidth = (int)(0.5 + chkQueryType.ClientSize.Width / 3.1);
         }
 
         private void chkQueryType_ItemCheck(object sender, ItemCheckEventArgs e)

@@ -455,7 +455,7 @@ namespace CRMAdminDashboard
                 // filter are never copied.
                 this.SelectRolesByUsers(new SystemUser[] { templateUser }, lstRoles, 0);
                 Dictionary<Guid, SystemRole> selRoles = new Dictionary<Guid, SystemRole>();
-                foreach (SystemRole role in lstRoles.SelectedItems.Cast<SystemRole>())
+                foreach (SystemRole role in lstRoles.SelectedItems)
                 {
                     selRoles.Add(role.Id, role);
                 }
@@ -626,7 +626,7 @@ namespace CRMAdminDashboard
                 return false;
             }
             AssignUserRolesRoleRequest assReq = new AssignUserRolesRoleRequest() { UserId = user.Id, RoleIds = new Guid[] { role.Id } };
-            AssignUserRolesRoleResponse assResp = (AssignUserRolesRoleResponse)_svcHandle.Execute(assReq);
+            _svcHandle.Execute(assReq);
             FormAssignRoles.WriteLog(false, String.Format("Role \"{0}\" assigned to user \"{1}\".{2}", role.ToString(), user.ToStringShort(), Environment.NewLine));
             return true;
         }
@@ -657,7 +657,7 @@ namespace CRMAdminDashboard
                 }
             }
             RemoveUserRolesRoleRequest remReq = new RemoveUserRolesRoleRequest() { UserId = user.Id, RoleIds = new Guid[] { role.Id } };
-            RemoveUserRolesRoleResponse remResp = (RemoveUserRolesRoleResponse)_svcHandle.Execute(remReq);
+            _svcHandle.Execute(remReq);
             FormAssignRoles.WriteLog(false, String.Format("Role \"{0}\" removed from user \"{1}\".{2}", role.ToString(), user.ToStringShort(), Environment.NewLine));
             // Keeping the local copy in step makes the Count == 1 check correct when several roles
             // are removed from one user in the same batch.

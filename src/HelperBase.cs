@@ -112,9 +112,7 @@ namespace CRMAdminDashboard
                 // The reader detects the UTF-8 byte order mark that the writer emits, so it is not
                 // returned as part of the text.
                 StreamReader reader = new StreamReader(ms);
-                string result = reader.ReadToEnd();
-
-                return result;
+                return reader.ReadToEnd();
             }
             finally
             {

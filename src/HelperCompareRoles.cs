@@ -551,7 +551,7 @@ namespace CRMAdminDashboard
         private void CompareOutputCsv(RoleDiffCollection differences)
         {
             FormCompareRoles.ClearLog();
-            StringBuilder outLog = new System.Text.StringBuilder();
+            StringBuilder outLog = new StringBuilder();
             if (differences.RightRoles != null)
             {
                 outLog.Append("Left Privilege,Right Privilege,Privilege Name,Privilege Name Long" + NewLine);

@@ -229,8 +229,7 @@ namespace CRMAdminDashboard
             Uri source = new Uri(url);
 
             // Keep only the scheme and authority of the URI.
-            string scheme_and_auth = source.Scheme + "://" + source.Authority;
-            return scheme_and_auth;
+            return source.Scheme + "://" + source.Authority;
         }
 
         private static string GetCrmTicket(CrmDiscoveryService disco, string username, string pwd, string organization, out OrganizationDetail organizationDetail)

@@ -14,7 +14,7 @@ namespace CRMAdminDashboard
 {
     public class RoleUserHierarchy
     {
-         private Dictionary<Guid, BusinessUnit> _buFilter { get; set; }
+         private Dictionary<Guid, BusinessUnit> _buFilter;
 
 
          public Dictionary<Guid, BusinessUnit> BuFilter

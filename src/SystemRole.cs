@@ -180,7 +180,7 @@ namespace CRMAdminDashboard
                 aprq.Privileges[i++] = CreatePrivilege(rolePriv.PrivilegeId, rolePriv.Depth);
             }
 
-            AddPrivilegesRoleResponse aprs = (AddPrivilegesRoleResponse)svcHandle.Execute(aprq);
+            svcHandle.Execute(aprq);
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace CRMAdminDashboard
             }
 
             aprq.Privileges = lstPrivileges.ToArray();
-            AddPrivilegesRoleResponse aprs = (AddPrivilegesRoleResponse)svcHandle.Execute(aprq);
+            svcHandle.Execute(aprq);
         }
 
         public Dictionary<Guid, SystemUser> GetUsers(CachingCrmService svcHandle, ColumnSetBase columns, RoleUserHierarchy rUHierarchy)
@@ -382,7 +382,7 @@ namespace CRMAdminDashboard
 
             foreach (SystemRole curRole in lstSystemRoles)
             {
-                role crmRole = (role)svcHandle.RetrieveNoCache("role", curRole.Id, SystemRoleColumnSet);
+                role crmRole = (role)svcHandle.RetrieveNoCache(EntityName.role.ToString(), curRole.Id, SystemRoleColumnSet);
                 SystemRole aggregatedRole = new SystemRole(crmRole, svcHandle, allPrivilegesByGuid);
                 mergedRole.Merge(aggregatedRole);
             }
